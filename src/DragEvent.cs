@@ -38,6 +38,14 @@ namespace Forestry.DragEvent
 		}
 	}
 
+	/// <summary>
+	/// Queued at release when the object is dropped on another collider than the dam.
+	/// </summary>
+	public class OnColliderUp : DragEventBase{
+		public OnColliderUp(GameObject dragObject, GameObject target) : base (dragObject, target){
+		}
+	}
+
 	public class OnDragToStart : DragEventBase{
 		public OnDragToStart(GameObject dragObject) : base (dragObject){
 		}

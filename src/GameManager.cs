@@ -277,7 +277,7 @@ namespace Forestry
 
 		private string GetSpiderAchiveID()
 		{
-			return "SPIDER_ACHIEVEMENT_ID";
+			return IsIOS () ? IOSSocialService.SPIDER_ACHIEV_ID : GooglePlaySocialService.SPIDER_ACHIEV_ID;
 		}
 
 		public void ResolveAnimalsSocialServiceAchiev(string animalsName)
@@ -292,13 +292,13 @@ namespace Forestry
 		{
 			switch (animalsName) {
 			case GameManager.CROW_NAME:
-				return "CROW_ACHIEVEMENT_ID";
+				return IsIOS () ? IOSSocialService.CROW_RESOLVE_ACHIEV_ID : GooglePlaySocialService.CROW_RESOLVE_ACHIEV_ID;
 			case GameManager.FROG_NAME:
-				return "FROG_ACHIEVEMENT_ID";
+				return IsIOS () ? IOSSocialService.FROG_RESOLVE_ACHIEV_ID : GooglePlaySocialService.FROG_RESOLVE_ACHIEV_ID;
 			case GameManager.NIGHTINGALE_NAME:
-				return "NIGHTINGALE_ACHIEVEMENT_ID";
+				return IsIOS () ? IOSSocialService.NIGHTINGALE_RESOLVE_ACHIEV_ID : GooglePlaySocialService.NIGHTINGALE_RESOLVE_ACHIEV_ID;
 			case GameManager.RACCOON_NAME:
-				return "RACCOON_ACHIEVEMENT_ID";
+				return IsIOS () ? IOSSocialService.RACCOON_RESOLVE_ACHIEV_ID : GooglePlaySocialService.RACCOON_RESOLVE_ACHIEV_ID;
 			}
 			return string.Empty;
 		}
@@ -310,7 +310,16 @@ namespace Forestry
 
 		private string GetScreenshotSocialServiceAcieventID()
 		{
-			return "SCREENSHOT_ACHIEVEMENT_ID";
+			return IsIOS () ? IOSSocialService.SCREENSHOT_ACHIVE_ID : GooglePlaySocialService.SCREENSHOT_ACHIVE_ID;
+		}
+
+		/// <summary>
+		/// The achievement IDs are those of the service in use, chosen as SocialServiceController
+		/// chooses it.
+		/// </summary>
+		private bool IsIOS()
+		{
+			return Application.platform == RuntimePlatform.IPhonePlayer;
 		}
 	}
 }

@@ -9,6 +9,11 @@ namespace Forestry
 	/// </summary>
 	public class GlobalEventManager : MobileEventManager<GlobalEventManager>
 	{
+		// App-wide listeners, such as GameManager's OnAuthenticated, outlive a scene load.
+		void Awake ()
+		{
+			DontDestroyOnLoad (gameObject);
+		}
 	}
 
 	public class IntroEnd : EventArgs

@@ -58,5 +58,18 @@ public class FrogWLController : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// Called by the jump and back-jump clips when the frog lands on the lily of that number;
+	/// lily 3 ends the crossing.
+	/// </summary>
+	void Landing (int lily)
+	{
+		currentStep = lily;
+		step = false;
+		if (lily == 3) {
+			Singleton<LevelController>.Instance.IncrimentComplete ();
+		}
+	}
+
 }
 }

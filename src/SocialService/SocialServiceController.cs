@@ -39,10 +39,10 @@ namespace Forestry.SocialService
         {
             get
             {
-                // Created on first use; the Google Play service is always chosen here.
+                // Created on first use: Game Center's on iOS, Google Play's elsewhere.
                 if(_socialService == null)
                 {
-                    _socialService = new GooglePlaySocialService();
+                    _socialService = Application.platform == RuntimePlatform.IPhonePlayer ? (ISocialService)new IOSSocialService() : new GooglePlaySocialService();
                 }
 
                 return _socialService;

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Ingame
+{
+	public interface ITouchObject
+	{
+		GameObject GetObject ();
+	}
+}

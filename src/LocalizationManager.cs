@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace Forestry
+{
+	public class LocalizationManager : MonoBehaviour
+	{
+		/// <summary>
+		/// The game's languages.
+		/// </summary>
+		public enum Location
+		{
+			English, Russian
+		}
+	}
+}

@@ -9,7 +9,7 @@ using Ingame;
 using Soomla.Levelup;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
 	static void Main ()
 	{
@@ -30,7 +30,7 @@ static class Program
 		System.Console.WriteLine ("RaccoonFeeding level completed: " + level.IsCompleted ());
 	}
 
-	static void BuildRaccoonFeeding ()
+	public static void BuildRaccoonFeeding ()
 	{
 		Make ("Main Camera", 0, 0, typeof (Camera), typeof (TouchController));
 		Make ("LevelController", 0, 0, typeof (LevelController)).GetComponent<LevelController> ().needComplete = 2;
@@ -41,7 +41,7 @@ static class Program
 		Make ("Fish", 4, -3, typeof (BoxCollider2D), typeof (DragController), typeof (RaccoonFeedingEatController)).GetComponent<DragController> ().endPos = dam.transform;
 	}
 
-	static GameObject Make (string name, float x, float y, params Type[] components)
+	public static GameObject Make (string name, float x, float y, params Type[] components)
 	{
 		var obj = new GameObject (name);
 		obj.transform.position = new Vector3 (x, y, 0);
@@ -52,13 +52,12 @@ static class Program
 	}
 
 	// Presses, moves the pointer over a few frames and releases it.
-	static void Drag (Vector3 from, Vector3 to)
+	public static void Drag (Vector3 from, Vector3 to)
 	{
-		Input.mousePosition = from;
 		Input.SetMouseButton (0, true);
 		for (int i = 0; i <= 10; i++) {
-			Engine.Step (1 / 30f);
 			Input.mousePosition = from + (to - from) * (i / 10f);
+			Engine.Step (1 / 30f);
 		}
 		Input.SetMouseButton (0, false);
 		Engine.Step (1 / 30f);

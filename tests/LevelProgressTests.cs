@@ -127,7 +127,7 @@ public class LevelProgressTests
 		Assert.Equal (1, game.GetSpiderLevelUpMissionCompleteCount ());
 		Assert.Equal (1, PlayGamesPlatform.Instance.achievements [GooglePlaySocialService.SPIDER_ACHIEV_ID]);
 		Engine.Run (2.1f);
-		var bar = Singleton<GuiManager>.Instance.GetComponentInChildren<SocialSpiderBarGUIController> ();
+		var bar = Singleton<GuiManager>.Instance.gameObject.GetComponentInChildren<SocialSpiderBarGUIController> ();
 		Assert.Equal (1, bar.transform.Cast<Transform> ().Count (t => t.gameObject.activeSelf));
 	}
 

@@ -305,27 +305,27 @@ public class SceneTests
 		foreach (var screen in screens) {
 			Engine.Run (0.2f);
 			Assert.False (click.isPlaying);
-			screen.GetComponentInChildren<UnityEngine.UI.Button> ().onClick.Invoke ();
+			screen.gameObject.GetComponentInChildren<UnityEngine.UI.Button> ().onClick.Invoke ();
 			Assert.True (click.isPlaying);
 		}
 
 		int allowed = 0;
 		for (int wrong = 1; wrong >= 0; wrong--) {
 			gui.GetChildCheck (() => allowed++);
-			var check = gui.GetComponentInChildren<ChildCheck> ();
+			var check = gui.gameObject.GetComponentInChildren<ChildCheck> ();
 			check.Answer (check.question.text.Split (" + ").Sum (int.Parse) + wrong);
 			Assert.True (check == null);
 			Assert.Equal (1 - wrong, allowed);
 		}
 
 		gui.GetHelp (Engine.Prefab ("Picture"));
-		Assert.Equal ("Picture", gui.GetComponentInChildren<HelpPanelController> ().transform.Cast<Transform> ().Single ().gameObject.name);
+		Assert.Equal ("Picture", gui.gameObject.GetComponentInChildren<HelpPanelController> ().transform.Cast<Transform> ().Single ().gameObject.name);
 
 		gui.GetSocialSpiderBar (2);
 		Engine.Run (1.9f);
-		Assert.Null (gui.GetComponentInChildren<SocialSpiderBarGUIController> ());
+		Assert.Null (gui.gameObject.GetComponentInChildren<SocialSpiderBarGUIController> ());
 		Engine.Run (0.2f);
-		Assert.Equal (new [] { true, true, false }, gui.GetComponentInChildren<SocialSpiderBarGUIController> ().transform.Cast<Transform> ().Select (t => t.gameObject.activeSelf));
+		Assert.Equal (new [] { true, true, false }, gui.gameObject.GetComponentInChildren<SocialSpiderBarGUIController> ().transform.Cast<Transform> ().Select (t => t.gameObject.activeSelf));
 
 		gui.GetMenu ();
 		gui.GetMenu (true);

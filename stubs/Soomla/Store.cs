@@ -5,13 +5,8 @@ namespace Soomla.Store
 
 	public static class SoomlaStore
 	{
-		public static bool Initialized { get; private set; }
 		public static IStoreAssets Assets { get; private set; }
 
-		public static void Initialize (IStoreAssets storeAssets)
-		{
-			Assets = storeAssets;
-			Initialized = true;
-		}
+		public static void Initialize (IStoreAssets storeAssets) => Assets = storeAssets;
 	}
 }

@@ -20,6 +20,15 @@ public class LevelProgressTests
 		return Application.loadedLevelName;
 	}
 
+	// The start with a saved sign-in, which the user gives.
+	static GameManager StartSignedIn ()
+	{
+		Game.Reset ();
+		SocialServiceController.SocialServiseEnter = true;
+		Local.userSignsIn = true;
+		return Game.Start ();
+	}
+
 	[Fact]
 	public void TheStartBuildsTheAnimalsLevelsAndLoadsTheMainMenu ()
 	{
@@ -31,10 +40,7 @@ public class LevelProgressTests
 		Assert.Equal ("NestRaven", SoomlaLevelUp.GetWorld (LevelUpAssets.GetWorldId ("Crow")).GetInnerWorldAt (0).Name);
 		Assert.True (Soomla.Store.SoomlaStore.Assets is StoreAssets && Soomla.Profile.SoomlaProfile.Initialized);
 
-		Game.Reset ();
-		SocialServiceController.SocialServiseEnter = true;
-		Local.userSignsIn = true;
-		Game.Start ();
+		StartSignedIn ();
 		Assert.Equal ("MainMenu", Application.loadedLevelName);
 		Assert.True (SocialServiceController.GetAuthenticated ());
 	}
@@ -116,10 +122,7 @@ public class LevelProgressTests
 	[Fact]
 	public void ASpiderFoundCompletesTheLevelsMissionStepsTheAchievementAndShowsTheBar ()
 	{
-		Game.Reset ();
-		SocialServiceController.SocialServiseEnter = true;
-		Local.userSignsIn = true;
-		var game = Game.Start ();
+		var game = StartSignedIn ();
 		Assert.False (game.GetSpiderLevelUpMissionComplete ("Notes"));
 		game.CompleteSpiderLevelUpMission ("Notes");
 		Assert.True (game.GetSpiderLevelUpMissionComplete ("Notes"));
@@ -134,10 +137,7 @@ public class LevelProgressTests
 	[Fact]
 	public void ResolvingAnAnimalsLastLevelReportsItsAchievement ()
 	{
-		Game.Reset ();
-		SocialServiceController.SocialServiseEnter = true;
-		Local.userSignsIn = true;
-		var game = Game.Start ();
+		var game = StartSignedIn ();
 		game.ResolveLevel ("NestRaven");
 		Assert.Empty (PlayGamesPlatform.Instance.achievements);
 		game.ResolveLevel ("NestlingsFeeding");

@@ -39,14 +39,12 @@ static class Game
 	/// <summary>
 	/// A new world in which the game starts and plays the level of the scene that build makes.
 	/// </summary>
-	public static GameManager Play (string scene, Action build)
+	public static void Play (string scene, Action build)
 	{
 		Reset ();
 		Engine.AddScene (scene, build);
-		var gameManager = Start ();
-		gameManager.StartLevel (scene, true);
+		Start ().StartLevel (scene, true);
 		Engine.Run (0.1f);
-		return gameManager;
 	}
 
 	public static GameObject Controls ()

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 namespace Ingame
@@ -21,10 +22,7 @@ namespace Ingame
 			Vector2 position = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 			var drag = touched as IDrag2D;
 			if (Input.GetMouseButtonDown (0)) {
-				touched = null;
-				foreach (var collider in Physics2D.OverlapPointAll (position, ~0)) {
-					touched = touched ?? collider.GetComponent<ITouch2D> ();
-				}
+				touched = Physics2D.OverlapPointAll (position, ~0).Select (c => c.GetComponent<ITouch2D> ()).FirstOrDefault (t => t != null);
 				if (touched != null) {
 					touched.OnTouchBegin (position);
 				}

@@ -52,8 +52,8 @@ namespace UnityEngine
 	{
 		public static Collider2D[] OverlapPointAll (Vector2 point, int layerMask)
 		{
-			return Engine.objects.Where (o => o.activeInHierarchy && (layerMask & 1 << o.layer) != 0).SelectMany (o => o.components)
-				.OfType<Collider2D> ().Where (c => c.enabled && c.OverlapPoint (point)).ToArray ();
+			return Engine.ActiveComponents ().OfType<Collider2D> ()
+				.Where (c => (layerMask & 1 << c.gameObject.layer) != 0 && c.enabled && c.OverlapPoint (point)).ToArray ();
 		}
 	}
 

@@ -14,6 +14,9 @@ namespace UnityEngine
 		internal static List<(string name, AsyncOperation operation)> loads = new List<(string, AsyncOperation)> ();
 		static Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
 
+		// The components of the objects active in the scene.
+		internal static IEnumerable<Component> ActiveComponents () => objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components);
+
 		// Registers what the scene of that name holds; a load builds it.
 		public static void AddScene (string name, Action build) => scenes [name] = build;
 
@@ -48,7 +51,7 @@ namespace UnityEngine
 				}
 				load.operation.isDone = true;
 			}
-			var behaviours = objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components).OfType<MonoBehaviour> ().Where (b => b.enabled).ToList ();
+			var behaviours = ActiveComponents ().OfType<MonoBehaviour> ().Where (b => b.enabled).ToList ();
 			foreach (var behaviour in behaviours.Where (b => !b.started && !b.destroyed)) {
 				behaviour.started = true;
 				behaviour.Send ("Start");

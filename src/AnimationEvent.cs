@@ -44,7 +44,7 @@ namespace Forestry
 		{
 			var values = param.Split (','); 
 			if (values.Length == 3) {
-				if (bool.Parse(values [2]) && !Singleton<LevelController>.Instance.levelComplete && UnityEngine.Random.value < float.Parse (values [1])) {
+				if ((bool.Parse(values [2]) || !Singleton<LevelController>.Instance.levelComplete) && UnityEngine.Random.value < float.Parse (values [1])) {
 					animator.SetTrigger (values [0]);
 				}
 			} else {

@@ -75,12 +75,17 @@ public class SceneTests
 		actor.SendMessage ("ForceTouch", "Door");
 		actor.SendMessage ("SendRandomeAnimation", "Blink,1,true");
 		actor.SendMessage ("SendRandomeAnimation", "Yawn,0");
+		actor.SendMessage ("SendRandomeAnimation", "Nod,1,false");
+		Singleton<LevelController>.Instance.levelComplete = true;
+		actor.SendMessage ("SendRandomeAnimation", "Bow,1,true");
+		actor.SendMessage ("SendRandomeAnimation", "Wave,1,false");
 		actor.SendMessage ("PlayAudio", "Wind");
 		Game.Tap (Vector3.zero);
 		Assert.Equal (new [] { "Hello from Actor", "begin" }, heard);
 		var animator = actor.GetComponent<Animator> ();
 		Assert.True (door.GetComponent<Animator> ().GetBool ("Action"));
 		Assert.True (animator.GetBool ("Blink") && animator.GetBool ("Tap") && !animator.GetBool ("Yawn"));
+		Assert.True (animator.GetBool ("Nod") && animator.GetBool ("Bow") && !animator.GetBool ("Wave"));
 		Assert.True (Singleton<SceneAudioController>.Instance.GetComponent<AudioSource> ().isPlaying);
 	}
 
@@ -221,7 +226,7 @@ public class SceneTests
 			Program.Make ("Intro", 0, 0, typeof (AnimationEvent));
 			Program.Make ("Nightingale", 0, 5, typeof (Animator), typeof (NoteNightingaleController));
 			notes = new GameObject ("Notes").AddComponent<NotesController> ();
-			notes.timeToDelay = 0.5f;
+			notes.timeToDelay = 1f;
 			notes.notes = colors.Select ((color, i) => new NotesController.Note { color = color, instance = Program.Make ("Note" + i, 0, 3, typeof (Animator)) }).ToList ();
 			var bells = new [] { NotesController.Color.blue, NotesController.Color.orange, NotesController.Color.violet };
 			for (int i = 0; i < bells.Length; i++) {
@@ -231,13 +236,14 @@ public class SceneTests
 		Game.Tap (new Vector3 (0, -3, 0));
 		Assert.False (GameObject.Find ("Nightingale").GetComponent<Animator> ().GetBool ("Correct"));
 		GameObject.Find ("Intro").SendMessage ("SendIntroEndEvent");
-		Engine.Run (2.7f);
+		Engine.Run (3.2f);
 		Assert.True (notes.notes [0].instance.activeSelf);
 		Game.Tap (new Vector3 (0, -3, 0));
-		Engine.Run (0.6f);
+		Engine.Run (1.1f);
 		Assert.True (notes.notes [1].instance.activeSelf);
+		Game.Tap (new Vector3 (2, -3, 0));
 		Game.Tap (new Vector3 (4, -3, 0));
-		Engine.Run (1.2f);
+		Engine.Run (2f);
 		var nightingale = GameObject.Find ("Nightingale").GetComponent<Animator> ();
 		Assert.True (nightingale.GetBool ("Sorrow"));
 		Assert.Equal (new [] { true, false, false }, notes.notes.Select (n => n.instance.activeSelf));

@@ -85,6 +85,8 @@ public class SocialTests
 			game.CompleteSpiderLevelUpMission (level);
 		}
 		Assert.Equal (100, achievements [IOSSocialService.SPIDER_ACHIEV_ID]);
+		new IOSSocialService ().IncrementingAchievement (IOSSocialService.CROW_RESOLVE_ACHIEV_ID, success => { });
+		Assert.False (achievements.ContainsKey (IOSSocialService.CROW_RESOLVE_ACHIEV_ID));
 		game.ResolveAnimalsSocialServiceAchiev (GameManager.CROW_NAME);
 		game.ScreenshotSocialServiceAchiev ();
 		Assert.Equal (100, achievements [IOSSocialService.CROW_RESOLVE_ACHIEV_ID]);

@@ -127,9 +127,8 @@ namespace Forestry.Scenes
 
                 indexActivNote++;
 
-                // The first note with this colour is found, so with repeated colours it is always
-                // the earliest one that animates.
-                notes.Find(x => x.color == currentColor).instance.GetComponent<Animator>().SetTrigger("Action");
+                // The note just matched animates, also when an earlier note has the same colour.
+                notes[indexActivNote - 1].instance.GetComponent<Animator>().SetTrigger("Action");
 
                 Singleton<GameEventManager>.Instance.QueueEvent(new OnSelectCorrectNote());
 
@@ -151,6 +150,8 @@ namespace Forestry.Scenes
                 Singleton<GameEventManager>.Instance.QueueEvent(new OnSelectIncorrectNote());
                 // Any wrong tap sends the player back to the first note, not one step back.
                 indexActivNote = 0;
+                // A note still waiting for its delay is not shown after the reset.
+                StopAllCoroutines();
                 StartCoroutine(ResetDelay());
             }
         }

@@ -58,7 +58,7 @@ namespace Forestry.SocialService
 
             // For example, 3 missions give 3 × 11 = 33; at 9 it is set to 100 because 9 × 11 is
             // only 99.
-            if(count == SPIDER_ACHIVE_COUNT)
+            if(count == SPIDER_ACHIVE_COUNT && achievementsID == SPIDER_ACHIEV_ID)
             {
                 progressValue = 100;
             }

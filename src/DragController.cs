@@ -102,7 +102,7 @@ namespace Forestry
 			// skipped.
 			var cols = Physics2D.OverlapPointAll (input, LayerMask.GetMask ("DragCollider"));
 			if (cols != null) {
-				bool flag = false;
+				bool colliderUpQueued = false;
 				for (int i = 0; i < cols.Length; i++) {
 					if (cols [i] != GetComponent<Collider2D>()) {
 						if (cols [i].gameObject.name == GetDamColliderName()) {
@@ -112,8 +112,8 @@ namespace Forestry
 							}
 							break;
 						} else {
-							if (!flag) {
-								flag = true;
+							if (!colliderUpQueued) {
+								colliderUpQueued = true;
 								// Only the first non-dam collider under the drop point raises
 								// OnColliderUp.
 								Singleton<DragEventManager>.Instance.QueueEvent (new Forestry.DragEvent.OnColliderUp (gameObject, cols [i].gameObject));

@@ -33,17 +33,17 @@ namespace Forestry.SocialService
             Debug.Log("Load achievents");
 
             // The descriptions are only logged, as a way to check which IDs exist.
-            Social.LoadAchievementDescriptions((IAchievementDescription[] obj) =>
+            Social.LoadAchievementDescriptions((IAchievementDescription[] descriptions) =>
             {
-                if(obj.Length == 0)
+                if(descriptions.Length == 0)
                 {
                     Debug.Log ("No achievements found!");
                 }
                 else
                 {
-                    foreach(var s in obj)
+                    foreach(var description in descriptions)
                     {
-                        Debug.Log("Achive: " + s.id);
+                        Debug.Log("Achive: " + description.id);
                     }
                 }
             });

@@ -11,6 +11,6 @@ namespace Forestry.SocialService
     /// </summary>
     public class SocialService
     {
-        public delegate void Callback(bool b);
+        public delegate void Callback(bool success);
     }
 }

@@ -65,9 +65,9 @@ namespace Forestry.SocialService
                             // achievements.
                             if(Debug.isDebugBuild)
                             {
-                                GameCenterPlatform.ResetAllAchievements((bool obj) => 
+                                GameCenterPlatform.ResetAllAchievements((bool reset) => 
                                     {
-                                        Debug.Log("This is DEBUG build. Reset Achievements is " + obj);
+                                        Debug.Log("This is DEBUG build. Reset Achievements is " + reset);
                                     });
                             }
                         }

@@ -50,7 +50,7 @@ namespace Forestry.Scenes
             if(GlobalSettings.autoplay)
             {
                 Singleton<GameEventManager>.Instance.AddListener<OnSelectColor>(OnSelectColorHandler, gameObject);
-                StartCoroutine(ShowStarNote());
+                StartCoroutine(ShowStartNote());
             }
             else
             {
@@ -61,18 +61,18 @@ namespace Forestry.Scenes
                         Singleton<GameEventManager>.Instance.AddListener<OnSelectColor>(OnSelectColorHandler, gameObject);
                         if (Singleton<NarratorManager>.Instance.enableNarator) {
                             Singleton<TaskManager>.Instance.AddTask (2.0f, (task) => {
-                                StartCoroutine (ShowStarNote ());
+                                StartCoroutine (ShowStartNote ());
                             });
                         }
                         else 
                         {
-                            StartCoroutine(ShowStarNote());
+                            StartCoroutine(ShowStartNote());
                         }
                     }, gameObject);
             }
         }
             
-        IEnumerator ShowStarNote()
+        IEnumerator ShowStartNote()
         {
             // Waits for any narration to finish so the first note's colour prompt is not cut off.
             while (NarratorManager.isPlaying)
